@@ -1,0 +1,10 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class Equipacion {
+
+    public string name;
+    public Texture equipacion;
+    public Sprite iconoEquipacion;
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+// En el panel del resultado del entreno.
+public class FinEntreno : MonoBehaviour {
+
+    public void Show() {
+        gameObject.SetActive(true);
+    }
+}
