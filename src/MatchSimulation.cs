@@ -1718,8 +1718,8 @@ public class MatchSimulation : MonoBehaviour {
     }
 
     /// <summary>
-    /// Team totals are not changed here. The goal is logged through matchActions and the user's own
-    /// tallies go up, then the minute loop restarts after StopAllCoroutines so only one runs.
+    /// The goal goes to the user's team and is logged through matchActions, the user's own tallies
+    /// go up, then the minute loop restarts after StopAllCoroutines so only one runs.
     /// </summary>
     public void Gol() {
 		passCelebrationButton.SetActive (false);
@@ -1739,8 +1739,10 @@ public class MatchSimulation : MonoBehaviour {
 			GameManager.Instance.gameObject.GetComponent<AdMobBanner>().ShowBanner();
 		}
         if (jugadorLocal) {
+            team1Gol++;
             matchActions.AddAction(1, ActionsHandler.ActionTypes.GOAL, tiempo);
         } else {
+            team2Gol++;
             matchActions.AddAction(2, ActionsHandler.ActionTypes.GOAL, tiempo);
         }
         // A goal counts as a success, while Asistencia adds none because PaseAsis already counted
@@ -1779,8 +1781,10 @@ public class MatchSimulation : MonoBehaviour {
             DeactivateCloth();
         }
         if (jugadorLocal) {
+            team1Gol++;
             matchActions.AddAction(1, ActionsHandler.ActionTypes.GOAL, tiempo);
         } else {
+            team2Gol++;
             matchActions.AddAction(2, ActionsHandler.ActionTypes.GOAL, tiempo);
         }
         // Logs a goal for the user's team, while the player's credit is an assist.
