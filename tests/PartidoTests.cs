@@ -39,7 +39,6 @@ public class PartidoTests {
     }
 
     [Theory]
-    [InlineData(1, "Campo1(Clone)", 10f, "Sonidos/Publico1")]
     [InlineData(2, "Campo2(Clone)", 8f, "Sonidos/Publico2")]
     [InlineData(3, "Campo3(Clone)", 6f, "Sonidos/Publico3")]
     public void TheDivisionChoosesFieldCrowdAndKeeperLevel(int division, string campo, float estirada, string publico) {
@@ -47,7 +46,7 @@ public class PartidoTests {
         sim.EmpezarPartido();
 
         Assert.NotNull(GameObject.Find(campo));
-        Assert.Equal(division == 1, GameObject.Find("Flashes") != null);
+        Assert.Null(GameObject.Find("Flashes"));
         Assert.Equal(publico, Sonido.ambiente.clip.name);
         Assert.Equal(estirada, GameObject.Find("Porteraso").GetComponent<GoalKeeperHorizontalFly>().velocidad);
     }

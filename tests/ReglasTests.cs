@@ -25,21 +25,21 @@ public class ReglasTests {
         }
     }
 
+    // domina: 0, only the player scores; 1, the home side scores every minute; 2, the away side does.
     [Theory]
-    [InlineData(true, "G", false, "Match.Win", 1)]
-    [InlineData(false, "G", false, "Match.Win", 1)]
-    [InlineData(true, "", false, "Match.Draw", 0)]
-    [InlineData(false, "", true, "Match.Loose", 0)]
-    [InlineData(true, "", true, "Match.Win", 1)]
-    public void TheFinalMessageAndWinsAreCountedFromThePlayersSide(bool local, string respuestas, bool localDomina, string mensaje, int ganados) {
+    [InlineData(true, "G", 0, "Match.Win", 1)]
+    [InlineData(false, "G", 0, "Match.Win", 1)]
+    [InlineData(true, "", 0, "Match.Draw", 0)]
+    [InlineData(false, "", 1, "Match.Loose", 0)]
+    [InlineData(true, "", 2, "Match.Loose", 0)]
+    public void TheFinalMessageAndWinsAreCountedFromThePlayersSide(bool local, string respuestas, int domina, string mensaje, int ganados) {
         MatchSimulation sim = Juego.Abrir(gm => {
             gm.GameLanguage = SystemLanguage.English;
             if (!local) { gm.localTemp = 2; gm.visitanteTemp = 1; }
-            gm.ligaJugador[gm.localTemp - 1].TeamValue = localDomina ? 90 : 50;
-            gm.ligaJugador[gm.visitanteTemp - 1].TeamValue = localDomina ? 10 : 50;
+            gm.ligaJugador[gm.localTemp - 1].TeamValue = domina == 1 ? 90 : 10;
+            gm.ligaJugador[gm.visitanteTemp - 1].TeamValue = domina == 2 ? 90 : 10;
         });
-        // Every quiet minute holds a goal for the side in possession, or none at all.
-        sim.cantidadDeEventos = localDomina ? 2 : int.MaxValue;
+        sim.cantidadDeEventos = domina == 0 ? int.MaxValue : 2;
         Juego.Jugar(sim, respuestas);
 
         Assert.Equal(Juego.Texto(mensaje), sim.mensajeFin.text);
@@ -128,7 +128,7 @@ public class ReglasTests {
     }
 
     [Fact]
-    public void AbenchedPlayerComesOnFromMinute66() {
+    public void ABenchedPlayerComesOnFromMinute66() {
         MatchSimulation sim = Juego.Abrir(gm => gm.GamePersistentData.Suplente = true);
         sim.EmpezarPartido();
 

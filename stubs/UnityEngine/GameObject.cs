@@ -33,8 +33,6 @@ namespace UnityEngine {
             if (enEscena) Engine.AddRoot(this);
         }
 
-        public GameObject gameObject { get { return this; } }
-
         public bool activeInHierarchy {
             get {
                 for (Transform t = transform; t != null; t = t.parent) {
@@ -97,7 +95,7 @@ namespace UnityEngine {
 
         // Active objects in the open scene only, at any depth; prefabs are never found.
         public static GameObject Find(string name) {
-            foreach (GameObject raiz in Engine.roots.ToArray()) {
+            foreach (GameObject raiz in Engine.roots) {
                 GameObject encontrado = Buscar(raiz, name);
                 if (encontrado != null) return encontrado;
             }
