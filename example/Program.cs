@@ -26,9 +26,10 @@ public static class Program {
         for (int frame = 0; !sim.botonParaFin.activeSelf; frame++) {
             if (frame > 100000) throw new InvalidOperationException("the end screen's exit button did not show");
             Engine.Step(Paso);
-            bool jugada = sim.jugadaActiva && !sim.panelPartido.activeSelf;
+            bool jugada = EnJugada(sim);
             if (jugada && !enJugada) {
-                Responder(sim, jugadas++);
+                Console.WriteLine("Jugada " + (jugadas + 1) + " (" + sim.time.text + ", " + sim.marcadorInGameLocal.text + "-" + sim.marcadorInGameVisit.text + ", balón en " + Sitio(sim) + "): " + respuestas[jugadas % 4]);
+                Responder(sim, jugadas++ % 4);
             }
             enJugada = jugada;
         }
@@ -59,10 +60,14 @@ public static class Program {
         Console.WriteLine("Meta: jugador a " + GameObject.Find("PlayerNoDebug").GetComponent<Rigidbody>().velocity + ", panel de resultado " + (entreno.fin.gameObject.activeSelf ? "abierto" : "cerrado"));
     }
 
-    // In turn: a shot that goes in, a pass, a pass a teammate scores from, a miss.
-    static void Responder(MatchSimulation sim, int jugada) {
-        Console.WriteLine("Jugada " + (jugada + 1) + " (" + sim.time.text + ", " + sim.marcadorInGameLocal.text + "-" + sim.marcadorInGameVisit.text + ", balón en " + Sitio(sim) + "): " + respuestas[jugada % 4]);
-        switch (jugada % 4) {
+    // A play handed to the player, waiting for his input.
+    public static bool EnJugada(MatchSimulation sim) {
+        return sim.jugadaActiva && !sim.panelPartido.activeSelf;
+    }
+
+    // The player's input: 0 a shot that goes in, 1 a pass, 2 a pass a teammate scores from, 3 a miss.
+    public static void Responder(MatchSimulation sim, int respuesta) {
+        switch (respuesta) {
             case 0:
                 sim.LlamarGoal(0.5f);
                 break;

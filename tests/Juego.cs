@@ -25,42 +25,23 @@ static class Juego {
         return sim;
     }
 
-    public static bool EnJugada(MatchSimulation sim) {
-        return sim.jugadaActiva && !sim.panelPartido.activeSelf;
-    }
-
     // Runs until the next play is handed to the player; false when the match ends first.
     public static bool Siguiente(MatchSimulation sim) {
-        Engine.RunUntil(() => !EnJugada(sim), 30);
-        Engine.RunUntil(() => EnJugada(sim) || sim.panelFin.activeSelf, 600);
-        return EnJugada(sim);
+        Engine.RunUntil(() => !Program.EnJugada(sim), 30);
+        Engine.RunUntil(() => Program.EnJugada(sim) || sim.panelFin.activeSelf, 600);
+        return Program.EnJugada(sim);
     }
 
-    // G goal, P pass, A pass a teammate scores from, F miss; past the last letter, misses.
+    // G goal, P pass, A pass a teammate scores from, F miss.
     public static void Responder(MatchSimulation sim, char respuesta) {
-        switch (respuesta) {
-            case 'G':
-                sim.LlamarGoal(0.5f);
-                break;
-            case 'P':
-                sim.LlamarPase(1f);
-                break;
-            case 'A':
-                sim.PaseAsis();
-                Engine.Run(1f);
-                sim.LlamarGoal(0.5f);
-                break;
-            default:
-                sim.LlamarFin(1f);
-                break;
-        }
+        Program.Responder(sim, "GPAF".IndexOf(respuesta));
     }
 
     // Kickoff, then every play answered in turn, up to the end screen's exit button.
     public static void Jugar(MatchSimulation sim, string respuestas = "") {
         sim.EmpezarPartido();
         for (int n = 0; Siguiente(sim); n++) {
-            Responder(sim, n < respuestas.Length ? respuestas[n] : 'F');
+            Responder(sim, n < respuestas.Length ? respuestas[n] : 'F'); // past the last letter, misses
         }
         Assert.True(Engine.RunUntil(() => sim.botonParaFin.activeSelf, 60));
     }

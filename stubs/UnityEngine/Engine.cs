@@ -12,7 +12,7 @@ namespace UnityEngine {
         internal static List<Coroutine> routines = new List<Coroutine>();
         internal static HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
         static HashSet<KeyCode> keysPressed = new HashSet<KeyCode>();
-        static readonly Dictionary<string, MethodInfo> metodos = new Dictionary<string, MethodInfo>();
+        static readonly Dictionary<(Type, string), MethodInfo> metodos = new Dictionary<(Type, string), MethodInfo>();
         internal static int frame;
         internal static double now;
         internal static string sceneName = "";
@@ -113,7 +113,7 @@ namespace UnityEngine {
         }
 
         static void Llamar(MonoBehaviour b, string nombre) {
-            string clave = b.GetType().FullName + "." + nombre;
+            var clave = (b.GetType(), nombre);
             if (!metodos.TryGetValue(clave, out MethodInfo m)) {
                 for (Type t = b.GetType(); m == null && t != typeof(MonoBehaviour); t = t.BaseType) {
                     m = t.GetMethod(nombre, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
