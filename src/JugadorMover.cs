@@ -5,9 +5,11 @@ public class JugadorMover : MonoBehaviour {
 
     const float velocidad = 4f;
     public Camera celebracion;
+    Vector3 salida;
 
     // Pasa a la camara de celebracion y el jugador corre hacia delante.
     public void StartCelebrationTime() {
+        salida = transform.position;
         GameObject.Find("Camera").GetComponentInChildren<Camera>().enabled = false;
         celebracion.gameObject.SetActive(true);
         GetComponentInChildren<Animator>().SetBool("correrEntreno", true);
@@ -21,7 +23,9 @@ public class JugadorMover : MonoBehaviour {
         }
     }
 
+    // Para la carrera y devuelve al jugador a su sitio.
     public void StopCoroutinesDeEsteScript() {
         StopAllCoroutines();
+        transform.position = salida;
     }
 }

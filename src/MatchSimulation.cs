@@ -1128,13 +1128,14 @@ public class MatchSimulation : MonoBehaviour {
 
     }
     /// <summary>
-    /// Counts up by 1 every 0.02 s, so a target of 180 takes about 3.6 s. It stops at the first
-    /// whole number not below GainedCoins × (1 + XSueldo), and "##00" keeps at least two digits.
+    /// Counts up by 1 every 0.02 s, so a target of 180 takes about 3.6 s. It stops at the salary
+    /// that ResetPartido awards, GainedCoins × (1 + XSueldo) rounded, and "##00" keeps at least two
+    /// digits.
     /// </summary>
     IEnumerator EmpiezaCuenta() {
         int intSueldo = 0;
         sueldo.text = Localization.GetString(GameManager.Instance.GameLanguage, "Fichar.Sueldo").ToUpper() + ": +" + intSueldo.ToString("00");
-        while (intSueldo < GameManager.Instance.GamePersistentData.GainedCoins*(1+GameManager.Instance.GamePersistentData.XSueldo)) {
+        while (intSueldo < Mathf.RoundToInt(GameManager.Instance.GamePersistentData.GainedCoins*(1+GameManager.Instance.GamePersistentData.XSueldo))) {
             intSueldo++;
             sueldo.text = Localization.GetString(GameManager.Instance.GameLanguage, "Fichar.Sueldo").ToUpper() + ": +" + intSueldo.ToString("##00");
             yield return new WaitForSeconds(0.02f);
@@ -1509,9 +1510,10 @@ public class MatchSimulation : MonoBehaviour {
                     } else {
                         matchActions.AddAction(2, ActionsHandler.ActionTypes.SUBSTITUTED, tiempo);
                     }
-                    // Back to the bench branch of EjecutarJugada. Only this local flag is set
-                    // here.
+                    // Back to the bench branch of EjecutarJugada, with no play active. Only the
+                    // local suplente is set here, not the saved one.
                     suplente = true;
+                    jugadaActiva = false;
                     StartCoroutine(SimulateMatch());
                 }
             } else {

@@ -100,6 +100,7 @@ public class PartidoTests {
         Assert.Equal(1, Juego.Datos.TotalPases);
 
         Assert.True(Juego.Siguiente(sim));
+        Vector3 sitio = sim.jugadorMover.transform.position;
         sim.LlamarGoal(0.5f);
         Engine.Step(Juego.Paso);
         Assert.False(principal.enabled);
@@ -110,6 +111,7 @@ public class PartidoTests {
         Assert.True(principal.enabled);
         Assert.False(sim.jugadorMover.celebracion.gameObject.activeSelf);
         Assert.False(anim.GetBool("correrEntreno"));
+        Assert.Equal(sitio, sim.jugadorMover.transform.position);
         Assert.Equal(1, Juego.Datos.TotalGoals);
 
         Assert.True(Juego.Siguiente(sim));
@@ -151,7 +153,7 @@ public class PartidoTests {
 
     [Fact]
     public void TheFinalWhistleFillsTheEndScreenAndKeyUReplaysIt() {
-        MatchSimulation sim = Juego.Abrir();
+        MatchSimulation sim = Juego.Abrir(gm => { gm.GamePersistentData.GainedCoins = 101; gm.GamePersistentData.XSueldo = 0.15f; });
         Juego.Jugar(sim, "GP");
 
         Assert.True(sim.panelFin.activeSelf);
@@ -162,7 +164,7 @@ public class PartidoTests {
         Assert.Equal(sim.team1Gol, GameManager.Instance.gollocal);
         Assert.Equal(1, GameManager.Instance.tempGoles);
         Assert.NotEqual("", sim.mensajeFin.text);
-        Assert.Equal("SUELDO: +180", sim.sueldo.text);
+        Assert.Equal("SUELDO: +116", sim.sueldo.text);
         Assert.Equal(1f, sim.PanelValAficion.transform.localScale.x, 3);
 
         sim.globoPases.transform.localScale = new Vector3(5, 1, 1);

@@ -123,6 +123,7 @@ public class ReglasTests {
         Juego.Jugar(sim);
 
         Assert.Single(Juego.Acciones(sim, 1), a => a.EndsWith(" SUBSTITUTED"));
+        Assert.False(sim.jugadaActiva);
         Assert.Equal("2", sim.intTotalParticipaciones.text);
         Assert.Equal(0f, sim.barraResistencia.localScale.x);
     }
