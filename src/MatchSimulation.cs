@@ -193,8 +193,8 @@ public class MatchSimulation : MonoBehaviour {
 
         // Rain can appear only from round 6 to round 24 with VFX on, with about a 1 in 4 chance.
         if(GameManager.Instance.GamePersistentData.Jornada > 5 && GameManager.Instance.GamePersistentData.Jornada < 25 && GameManager.Instance.Vfx) {
-            float lluviatoq = Random.Range (0.01f, 1f);
-            if (lluviatoq < 0.25f) {
+            float lluviaAzar = Random.Range (0.01f, 1f);
+            if (lluviaAzar < 0.25f) {
                 lluvia.SetActive (true);
             }
         }
@@ -563,8 +563,8 @@ public class MatchSimulation : MonoBehaviour {
 
     void ActualizarBarraPos() {
         // Maps team 1's possession to the bar's x range: 0 % → −242, 100 % → 300, and 50 % → 29.
-        float anchoBalon = Mathf.Lerp(-242f, 300f, team1Por / 100f);
-        balon.localPosition = new Vector3(anchoBalon, Random.Range(174, -13), 0);
+        float posBalon = Mathf.Lerp(-242f, 300f, team1Por / 100f);
+        balon.localPosition = new Vector3(posBalon, Random.Range(174, -13), 0);
     }
 	
     /// <summary>
@@ -617,8 +617,8 @@ public class MatchSimulation : MonoBehaviour {
                         break;
                     case 2:
                         if (team1Por >= team2Por) {
-                            int golep = Random.Range(1, 10);
-                            if (golep == 1) {
+                            int golSorpresa = Random.Range(1, 10);
+                            if (golSorpresa == 1) {
                                 team2Gol++;
                                 matchActions.AddAction(2, ActionsHandler.ActionTypes.GOAL, tiempo);
                                 resultado.text = team1Gol.ToString() + "     " + team2Gol.ToString();
@@ -627,8 +627,8 @@ public class MatchSimulation : MonoBehaviour {
                                 StartCoroutine(SimulateMatch());
                             }
                         } else {
-                            int golep = Random.Range(1, 10);
-                            if (golep == 1) {
+                            int golSorpresa = Random.Range(1, 10);
+                            if (golSorpresa == 1) {
                                 team1Gol++;
                                 matchActions.AddAction(1, ActionsHandler.ActionTypes.GOAL, tiempo);
                                 resultado.text = team1Gol.ToString() + "     " + team2Gol.ToString();
@@ -640,8 +640,8 @@ public class MatchSimulation : MonoBehaviour {
                         break;
                     case 3:
                         if (team1Por >= team2Por) {
-                            int masculino = Random.Range(1, 5);
-                            if (masculino == 1) {
+                            int tarjeta = Random.Range(1, 5);
+                            if (tarjeta == 1) {
                                 matchActions.AddAction(2, ActionsHandler.ActionTypes.RED_CARD, tiempo);
                                 StartCoroutine(SimulateMatch());
                             } else {
@@ -649,8 +649,8 @@ public class MatchSimulation : MonoBehaviour {
                                 StartCoroutine(SimulateMatch());
                             }
                         } else {
-                            int masculino = Random.Range(1, 5);
-                            if (masculino == 1) {
+                            int tarjeta = Random.Range(1, 5);
+                            if (tarjeta == 1) {
                                 matchActions.AddAction(1, ActionsHandler.ActionTypes.RED_CARD, tiempo);
                                 StartCoroutine(SimulateMatch());
                             } else {
@@ -694,8 +694,8 @@ public class MatchSimulation : MonoBehaviour {
                             break;
                         case 2:
                             // Upset goals here are 1 in 4, while the bench branch uses 1 in 9.
-                            int golep = Random.Range(1, 5);
-                            if(golep == 1) {
+                            int golSorpresa = Random.Range(1, 5);
+                            if(golSorpresa == 1) {
                                 team2Gol++;
                                 resultado.text = team1Gol.ToString() + "     " + team2Gol.ToString();
                                 matchActions.AddAction(2, ActionsHandler.ActionTypes.GOAL, tiempo);
@@ -709,8 +709,8 @@ public class MatchSimulation : MonoBehaviour {
                         case 3:
                             // The card goes to the side with less possession. Red is 1 in 4,
                             // otherwise yellow.
-                            int masculino = Random.Range(1, 5);
-                            if (masculino == 1) {
+                            int tarjeta = Random.Range(1, 5);
+                            if (tarjeta == 1) {
                                 matchActions.AddAction(2, ActionsHandler.ActionTypes.RED_CARD, tiempo);
                             } else {
                                 matchActions.AddAction(2, ActionsHandler.ActionTypes.YELLOW_CARD, tiempo);
@@ -737,8 +737,8 @@ public class MatchSimulation : MonoBehaviour {
 						StartCoroutine(SimulateMatch());
                         break;
                     case 2:
-                        int golep = Random.Range(1, 5);
-                        if(golep == 1) {
+                        int golSorpresa = Random.Range(1, 5);
+                        if(golSorpresa == 1) {
                             team1Gol++;
                             matchActions.AddAction(1, ActionsHandler.ActionTypes.GOAL, tiempo);
                             resultado.text = team1Gol.ToString() + "     " + team2Gol.ToString();
@@ -750,8 +750,8 @@ public class MatchSimulation : MonoBehaviour {
                         }
                         break;
                     case 3:
-                        int masculino = Random.Range(1, 5);
-                        if (masculino == 1) {
+                        int tarjeta = Random.Range(1, 5);
+                        if (tarjeta == 1) {
                             matchActions.AddAction(1, ActionsHandler.ActionTypes.RED_CARD, tiempo);
                         } else {
                             matchActions.AddAction(1, ActionsHandler.ActionTypes.YELLOW_CARD, tiempo);
@@ -798,8 +798,8 @@ public class MatchSimulation : MonoBehaviour {
                             StartCoroutine(SimulateMatch());
                             break;
                         case 2:
-                            int golep = Random.Range(1, 5);
-                            if(golep == 1)
+                            int golSorpresa = Random.Range(1, 5);
+                            if(golSorpresa == 1)
                             {
                                 team1Gol++;
                                 matchActions.AddAction(1, ActionsHandler.ActionTypes.GOAL, tiempo);
@@ -814,8 +814,8 @@ public class MatchSimulation : MonoBehaviour {
                             }
                             break;
                         case 3:
-                            int masculino = Random.Range(1, 5);
-                            if (masculino == 1) {
+                            int tarjeta = Random.Range(1, 5);
+                            if (tarjeta == 1) {
                                 matchActions.AddAction(1, ActionsHandler.ActionTypes.RED_CARD, tiempo);
                                 minSinJugar++;
                                 StartCoroutine(SimulateMatch());
@@ -848,8 +848,8 @@ public class MatchSimulation : MonoBehaviour {
                         StartCoroutine(SimulateMatch());
                         break;
                     case 2:
-                        int golep = Random.Range(1, 5);
-                        if(golep == 1)
+                        int golSorpresa = Random.Range(1, 5);
+                        if(golSorpresa == 1)
                         {
                             team2Gol++;
                             matchActions.AddAction(2, ActionsHandler.ActionTypes.GOAL, tiempo);
@@ -864,8 +864,8 @@ public class MatchSimulation : MonoBehaviour {
                         }
                         break;
                     case 3:
-                        int masculino = Random.Range(1, 5);
-                            if (masculino == 1) {
+                        int tarjeta = Random.Range(1, 5);
+                            if (tarjeta == 1) {
                                 matchActions.AddAction(2, ActionsHandler.ActionTypes.RED_CARD, tiempo);
                                 minSinJugar++;
                                 StartCoroutine(SimulateMatch());
