@@ -302,15 +302,15 @@ public class MatchSimulation : MonoBehaviour {
         } else {
             if(GameManager.Instance.ligaJugador[GameManager.Instance.GamePersistentData.Team - 1].Division == 1) {
                 division = 1;
-                con.sfx.PlayBackgroundCrowd(1);
+                con.sfx.PlayBackgroundCrowd(division);
             }
             if(GameManager.Instance.ligaJugador[GameManager.Instance.GamePersistentData.Team - 1].Division == 2) {
                 division = 2;
-                con.sfx.PlayBackgroundCrowd(2);
+                con.sfx.PlayBackgroundCrowd(division);
             }
             if(GameManager.Instance.ligaJugador[GameManager.Instance.GamePersistentData.Team - 1].Division == 3) {
                 division = 3;
-                con.sfx.PlayBackgroundCrowd(3);
+                con.sfx.PlayBackgroundCrowd(division);
             }
         }
         
@@ -325,7 +325,7 @@ public class MatchSimulation : MonoBehaviour {
         if(!debug) {
             // The hair is spawned at the body position and then parented to the hair bone, so it
             // moves with the animated head.
-            pelo = Instantiate(GameManager.Instance.LoadPelo(GameManager.Instance.GamePersistentData.PeloIndex), posCuerpo.position, posCuerpo.rotation, posCuerpo) as GameObject;
+            pelo = Instantiate(GameManager.Instance.LoadPelo(GameManager.Instance.GamePersistentData.PeloIndex), posCuerpo.position, posCuerpo.rotation, posCuerpo);
             pelo.transform.parent = huesoPelo;
             // Instantiated objects carry the "(Clone)" suffix, so these names must match the
             // prefab names plus that suffix. Pelo7 tints only material 1, Pelo10 tints materials 0
