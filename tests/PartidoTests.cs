@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-// One test a job of the match screen, then the rules they rest on.
+// One test for each part of the match screen, then the rules they rest on.
 public class PartidoTests {
 
     static SFXManager Sonido { get { return GameObject.Find("MatchManager").GetComponent<SFXManager>(); } }

@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// The rules the match's jobs rest on.
+// The rules the match rests on.
 public class ReglasTests {
 
     [Theory]
